@@ -66,7 +66,10 @@ namespace ILVSLib
         {
             if (barManager.Images == null) barManager.Images = new ImageList();
             foreach (BarItem item in barManager.Items)
-                if (item.Hint != null && ilLIB.RsrcText(item.Hint) != null) item.Hint = ilLIB.RsrcText(item.Hint);
+            {
+                String text = item.Hint == null ? null : ilLIB.RsrcText(item.Hint);
+                if (text != null) item.Hint = text;
+            }
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)

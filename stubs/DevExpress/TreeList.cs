@@ -135,7 +135,7 @@ namespace DevExpress.XtraTreeList
         internal void LayoutChanged()
         {
             if (m_UpdateCount > 0) return;
-            Arrange(Nodes);
+            Arrange();
             if (m_MoveFirst) MoveFirst();
             m_MoveFirst = false;
         }
@@ -166,32 +166,37 @@ namespace DevExpress.XtraTreeList
         }
 
         /// <summary>Orders the nodes by the sorted columns and gives each its text and image.</summary>
-        private void Arrange(TreeNodeCollection nodes)
+        private void Arrange()
         {
             TreeListColumn[] sorted = Columns.Where(c => c.SortOrder != SortOrder.None).ToArray();
             TreeListColumn[] shown = Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToArray();
-            List<TreeListNode> current = nodes.Cast<TreeListNode>().ToList();
-            List<TreeListNode> ordered = current.OrderBy(n => n, Comparer<TreeListNode>.Create((a, b) => Compare(sorted, a, b))).ToList();
-            if (!ordered.SequenceEqual(current))
+            Comparer<TreeListNode> comparer = Comparer<TreeListNode>.Create((a, b) => Compare(sorted, a, b));
+            void ArrangeLevel(TreeNodeCollection nodes)
             {
-                TreeListNode focused = FocusedNode;
-                List<TreeListNode> expanded = ordered.Where(n => n.IsExpanded).ToList();
-                nodes.Clear();
-                nodes.AddRange(ordered.ToArray());
-                expanded.ForEach(n => n.Expand());
-                if (focused != null) FocusedNode = focused;
-            }
-            foreach (TreeListNode node in ordered)
-            {
-                node.Text = string.Join("   ", shown.Select(c => Convert.ToString(node.GetValue(c))));
-                if (ImageList != null)
+                List<TreeListNode> current = nodes.Cast<TreeListNode>().ToList();
+                List<TreeListNode> ordered = current.OrderBy(n => n, comparer).ToList();
+                if (!ordered.SequenceEqual(current))
                 {
-                    GetSelectImageEventArgs args = new GetSelectImageEventArgs(node);
-                    GetSelectImage?.Invoke(this, args);
-                    node.ImageIndex = node.SelectedImageIndex = args.NodeImageIndex;
+                    TreeListNode focused = FocusedNode;
+                    List<TreeListNode> expanded = ordered.Where(n => n.IsExpanded).ToList();
+                    nodes.Clear();
+                    nodes.AddRange(ordered.ToArray());
+                    expanded.ForEach(n => n.Expand());
+                    if (focused != null) FocusedNode = focused;
                 }
-                Arrange(node.Nodes);
+                foreach (TreeListNode node in ordered)
+                {
+                    node.Text = string.Join("   ", shown.Select(c => Convert.ToString(node.GetValue(c))));
+                    if (ImageList != null)
+                    {
+                        GetSelectImageEventArgs args = new GetSelectImageEventArgs(node);
+                        GetSelectImage?.Invoke(this, args);
+                        node.ImageIndex = node.SelectedImageIndex = args.NodeImageIndex;
+                    }
+                    ArrangeLevel(node.Nodes);
+                }
             }
+            ArrangeLevel(Nodes);
         }
 
         private static int Compare(TreeListColumn[] columns, TreeListNode a, TreeListNode b)

@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 
-using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 
 using exnLib;
@@ -88,10 +87,6 @@ namespace exnWBS.Tests
         public static ToolStrip Tools(Form form)
         {
             return Controls(form).OfType<ToolStrip>().Single(s => s.Items.ContainsKey("bbiNew"));
-        }
-        public static IEnumerable<TreeListNode> Nodes(TreeNodeCollection nodes)
-        {
-            return nodes.Cast<TreeListNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
         }
         public static Object[] Texts(TreeNodeCollection nodes)
         {

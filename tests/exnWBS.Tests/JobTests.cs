@@ -253,6 +253,7 @@ namespace exnWBS.Tests
                 Assert.Equal(size, f.Size);
                 Assert.Equal(364, f.tlWPs.Columns[0].Width);
                 Assert.True(f.tlWPs.Columns.First(c => c.FieldName == "WPPrice").Visible);
+                f.Size = new Size(600, 400);
                 f.tlWPs.Columns[0].Width = 250;
                 Click(f, "sbCancel");
             });

@@ -4,7 +4,6 @@ using System.Linq;
 
 using ILStandardLIB;
 using ILVSLib;
-using WBSHost;
 
 using Xunit;
 
@@ -44,17 +43,10 @@ namespace exnWBS.Tests
         [Fact]
         public void LongTextBecomesAnHtmlPageHeadedByItsPosition()
         {
-            DataRow row = new HostProject(Path()).WBS.Rows.Cast<DataRow>().Single(r => Sample.Id(101).Equals(r["WPGID"]));
+            DataRow row = Sample.Project().WBS.Rows.Cast<DataRow>().Single(r => Sample.Id(101).Equals(r["WPGID"]));
             String html = mum.mumUtils.Convert_TextLongXML2HTML(ilStandardLIB.ByteArrToStr((Byte[])row["WPUIText"]), row["ObjPos"].ToString());
             Assert.Contains("<body><h4>1</h4><p>Εκσκαφή θεμελίων σε έδαφος γαιώδες, με μηχανικά μέσα.</p><p>Περιλαμβάνονται η φόρτωση &amp; η μεταφορά των προϊόντων.</p></body>", html);
             Assert.Contains("<body></body>", mum.mumUtils.Convert_TextLongXML2HTML(ilStandardLIB.ByteArrToStr(new Byte[0]), "0"));
-        }
-
-        private static String Path()
-        {
-            String file;
-            Sample.Project(out file);
-            return file;
         }
     }
 }
