@@ -66,7 +66,7 @@ namespace exnWBS
 					InitializeComponent();
 				}
 
-            public WPsSelFrm(IProjectDomainExt proj) : base(proj.OperationId)
+            public WPsSelFrm(IProjectDomainExt proj) : base(proj == null ? Guid.Empty : proj.OperationId)
             {
 					InitializeComponent();
                 // If proj is null the form is not registered for notifications and not
@@ -366,9 +366,13 @@ namespace exnWBS
 					ilLIB.RestoreControlLayout(this, "Extraxion");
 					PrepareControls(bmWPs);
 
-					// Layout restore and PrepareControls run on every Load, but the images,
-					// selection mode and buttons are set up only once. A second GetWPs with a
-					// different multiSelect or noneVisible keeps the first settings.
+					// MultiSelect must be set here because SetSelection reads it from the tree,
+					// not from m_MultiSelect.
+					tlWPs.OptionsSelection.MultiSelect = m_MultiSelect;
+					PrepareButtons();
+
+					// Layout restore, PrepareControls and this call's selection mode and buttons
+					// run on every Load, but the images and the rest are set up only once.
 					if (!m_IsFirstLoad)	return;
 					m_IsFirstLoad = false;
 					tlWPs.OptionsMenu.ShowExpandCollapseItems = false;
@@ -386,10 +390,6 @@ namespace exnWBS
 					tlWPs.SelectImageList = bmWPs.Images;
 					#endregion
 					bbiNew.Visibility                   = AppSpec.Flags.HideWPsEditInselection ? BarItemVisibility.Never : BarItemVisibility.Always;
-					// MultiSelect must be set here because SetSelection reads it from the tree,
-					// not from m_MultiSelect.
-					tlWPs.OptionsSelection.MultiSelect = m_MultiSelect;
-					PrepareButtons();
 					RefreshTree();
 					}
 

@@ -81,6 +81,14 @@ namespace exnWBS.Tests
                 Click(f, "sbSelectNone");
             }));
             Assert.Equal("", Pick(select, f => Click(f, "sbCancel")));
+
+            // The same form for a single pick without "none" takes this call's settings.
+            Pick(Select(intfc, WBSSelMode.WBSSelIfc), f =>
+            {
+                Assert.False(f.tlWPs.OptionsSelection.MultiSelect);
+                Assert.False(f.Controls.Find("sbSelectNone", true)[0].Visible);
+                Click(f, "sbCancel");
+            });
         }
 
         [Fact]
