@@ -120,11 +120,10 @@ namespace exnWBS
 					       selection = m_Selection;
             else if (dialogResult == DialogResult.No)	               // No is for nothing selected case!
 					       {
-					       Guid g = Guid.Empty;
 					       // The "none" answer is the empty Guid as a string, e.g.
 					       // "00000000-0000-0000-0000-000000000000", so callers can tell it apart
 					       // from a cancel, which returns String.Empty.
-					       selection = g.ToString();    // This is a way to return guid zero up to exnWBSRTE
+					       selection = Guid.Empty.ToString();    // This is a way to return guid zero up to exnWBSRTE
                                                                        // Will be ignored by others!
 					       }
                 return selection;
@@ -386,7 +385,7 @@ namespace exnWBS
 					m_WPImageIDs.Add(theList.Images.IndexOfKey("bzprcITEM16"));
 					m_WPImageIDs.Add(theList.Images.IndexOfKey("bzprcPROD16"));
 					m_WPImageIDs.Add(theList.Images.IndexOfKey("bzprcSTRUC16"));
-					m_GroupImageId = (bmWPs.Images as ImageList).Images.IndexOfKey("GroupItem_16");
+					m_GroupImageId = theList.Images.IndexOfKey("GroupItem_16");
 					tlWPs.SelectImageList = bmWPs.Images;
 					#endregion
 					bbiNew.Visibility                   = AppSpec.Flags.HideWPsEditInselection ? BarItemVisibility.Never : BarItemVisibility.Always;
@@ -397,10 +396,10 @@ namespace exnWBS
                     {
 					// Buttons are laid out right to left from the panel's bottom-right corner with
 					// 5 px gaps, e.g. Width 707: Cancel at 707-75-25 = 607.
-					int FrmWidth = Width - sbCancel.Width - 25, FrmHeight = pcWBSSel.Height - sbCancel.Height - 10;
-                    sbCancel.Location = new Point(FrmWidth, FrmHeight);
-                    sbSelectNone.Location = new Point(FrmWidth - sbSelectNone.Width - 5, FrmHeight);
-                    sbSelect.Location = new Point(FrmWidth - sbSelect.Width - 5, FrmHeight);
+					int cancelX = Width - sbCancel.Width - 25, buttonsY = pcWBSSel.Height - sbCancel.Height - 10;
+                    sbCancel.Location = new Point(cancelX, buttonsY);
+                    sbSelectNone.Location = new Point(cancelX - sbSelectNone.Width - 5, buttonsY);
+                    sbSelect.Location = new Point(cancelX - sbSelect.Width - 5, buttonsY);
                     // If "none" is hidden, Select moves into its slot so no gap is left; otherwise
                     // it sits one more button to the left.
                     if (!m_NoneVisible)   sbSelect.Location = new Point(sbSelectNone.Location.X, sbSelectNone.Location.Y);
