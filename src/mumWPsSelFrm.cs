@@ -34,7 +34,7 @@ namespace exnWBS
             InitializeComponent();
             // Subscribed before the empty document is written, so later focus changes refresh the
             // pane.
-            tlWPs.FocusedNodeChanged += tlWBS_FocusedNodeChanged;
+            tlWPs.FocusedNodeChanged += tlWPs_FocusedNodeChanged;
 
             bmWPs.Bars["Tools"].Visible = false;
             // Loading a blank page first gives the browser a document that UpdateBrowser can
@@ -116,7 +116,7 @@ namespace exnWBS
                     UpdateBrowser(null);
             }
         }
-        private void tlWBS_FocusedNodeChanged(object sender, FocusedNodeChangedEventArgs e)
+        private void tlWPs_FocusedNodeChanged(object sender, FocusedNodeChangedEventArgs e)
         {
             DoFocusedNode(e.Node);
         }
