@@ -9,7 +9,7 @@ using Xunit;
 
 namespace exnWBS.Tests
 {
-    public class RuleTests
+    public class LibraryTests
     {
         [Fact]
         public void IsWIRowIsTrueForTheWorkPackageTypeOnly()

@@ -23,7 +23,7 @@ using static exnWBS.Tests.Sample;
 
 namespace exnWBS.Tests
 {
-    public class JobTests
+    public class PlugInTests
     {
         private const String NoWorkSelected = "Δεν επιλέχθηκε εργασία.";
 
